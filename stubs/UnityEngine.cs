@@ -217,7 +217,7 @@ namespace UnityEngine
     /// <summary>Kept in memory for the run.</summary>
     public static class PlayerPrefs
     {
-        internal static readonly SortedDictionary<string, object> saved = new SortedDictionary<string, object>();
+        internal static readonly SortedDictionary<string, object> saved = new SortedDictionary<string, object>(StringComparer.Ordinal);
 
         public static void SetString(string key, string value)
         {
