@@ -186,7 +186,7 @@ public class LevelsMenuScript : MonoBehaviour
         // Escape is also what the Android back button sends.
         if(UnityEngine.Input.GetKeyDown(KeyCode.Escape))
         {
-            UnityEngine.Application.LoadLevel("MainMenu");
+            UnityEngine.Application.LoadLevel("main manu");
         }
     }
     public virtual void MapMenu()
@@ -244,6 +244,7 @@ public class LevelsMenuScript : MonoBehaviour
             // Load runs up to its first yield right away, so the activity indicator starts before
             // the scene load below.
             this.StartCoroutine(this.Load());
+            isLoadingLevel = true;
             // The chosen level is saved and flushed before the scene switch, so the game scene can
             // read it under the key "level".
             UnityEngine.PlayerPrefs.SetInt("level", (int) level);
