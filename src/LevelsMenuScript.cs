@@ -259,29 +259,29 @@ public class LevelsMenuScript : MonoBehaviour
             // drawn.
             if(((int) count) >= 50)
             {
-                // The stars are placed 150 design units below the top of the button, with 30-unit
-                // spacing across.
-                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
+                // The stars are placed 50 design units below the top of the button, with 30-unit
+                // spacing across, so they sit on the button's lower part and clear the row below.
+                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
             }
             if(((int) count) >= (int) 30 && ((int) count) < (int) 50)
             {
-                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
             }
             if(((int) count) >= (int) 10 && ((int) count) < (int) 30)
             {
-                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
             }
             if(((int) count) < (int) 10)
             {
-                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(150), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
             }
         }
         if(is_locked == true)

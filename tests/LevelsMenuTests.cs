@@ -52,6 +52,9 @@ public class LevelsMenuTests : ExampleTest
             "set LockedLevel4 1", "set level4 10", "set LockedLevel5 1", "set level5 9", "set LockedLevel6 0", "set level6 50");
         Assert.Equal("level1 on-stars on-stars on-stars level2 on-stars on-stars off-stars level3 on-stars off-stars off-stars " +
             "level4 on-stars off-stars off-stars level5 off-stars off-stars off-stars level6 locked", Grid(screen));
+        // Each row's stars sit on the lower part of its buttons (259-335 and 340-416): clear of the row below and on the screen.
+        Assert.Contains("texture on-stars 43,307,30,28", screen);
+        Assert.Contains("texture on-stars 43,388,30,28", screen);
     }
 
     [Fact]
