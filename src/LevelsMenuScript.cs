@@ -204,10 +204,10 @@ public class LevelsMenuScript : MonoBehaviour
         }
         if(Page == 2)
         {
-            this.createLevelItem((int) 5, (float) this.GetWidth(130f), (float) this.GetHeight(130), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level5Texture);
-            this.createLevelItem((int) 6, (float) this.GetWidth(430f), (float) this.GetHeight(130), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level6Texture);
-            this.createLevelItem((int) 7, (float) this.GetWidth(130f), (float) this.GetHeight(300), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level7Texture);
-            this.createLevelItem((int) 8, (float) this.GetWidth(430f), (float) this.GetHeight(300), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level8Texture);
+            this.createLevelItem((int) 7, (float) this.GetWidth(130f), (float) this.GetHeight(130), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level7Texture);
+            this.createLevelItem((int) 8, (float) this.GetWidth(430f), (float) this.GetHeight(130), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level8Texture);
+            this.createLevelItem((int) 9, (float) this.GetWidth(130f), (float) this.GetHeight(300), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level9Texture);
+            this.createLevelItem((int) 10, (float) this.GetWidth(430f), (float) this.GetHeight(300), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level10Texture);
         }
         if(GUI.Button(new Rect((float) this.GetWidth(10f), (float) this.GetHeight(225), (float) this.GetWidth(60f), (float) this.GetHeight(40)), string.Empty, backButtonStyle))
         {

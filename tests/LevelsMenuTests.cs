@@ -34,14 +34,14 @@ public class LevelsMenuTests : ExampleTest
     }
 
     [Fact]
-    public void PageOneDrawsLevelsOneToSixAndPageTwoLevelsFiveToEight()
+    public void PageOneDrawsLevelsOneToSixAndPageTwoLevelsSevenToTen()
     {
         var page1 = Open();
         Assert.Equal("level1 off-stars off-stars off-stars level2 locked level3 locked level4 locked level5 locked level6 locked", Grid(page1));
         Assert.Equal(new[] { "40,259,70,76", "170,259,70,76", "280,259,70,76", "40,340,70,76", "170,340,70,76", "280,340,70,76" },
             page1.Where(line => line.StartsWith("button level")).Select(line => line.Split(' ')[2]));
         GameObject.Find("LevelsMenu").GetComponent<LevelsMenuScript>().Page = 2;
-        Assert.Equal(new[] { "level5 130,129,220,120", "level6 430,129,220,120", "level7 130,297,220,120", "level8 430,297,220,120" },
+        Assert.Equal(new[] { "level7 130,129,220,120", "level8 430,129,220,120", "level9 130,297,220,120", "level10 430,297,220,120" },
             Type("", "show").Where(line => line.StartsWith("button level")).Select(line => line.Substring(7)));
     }
 
