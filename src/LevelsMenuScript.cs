@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class LevelsMenuScript : MonoBehaviour
@@ -337,8 +336,7 @@ public class LevelsMenuScript : MonoBehaviour
     public virtual int GetHeight(int value)
     {
         var res = value * 100 / 480;
-        res = UnityBuiltins.parseInt(UnityEngine.Screen.height * res / 100);
-        return res;
+        return UnityEngine.Screen.height * res / 100;
     }
     /// <summary>
     /// Converts an x or width from the 800-wide design to pixels. The ratio stays in float here, so
@@ -348,7 +346,7 @@ public class LevelsMenuScript : MonoBehaviour
     public virtual int GetWidth(float value)
     {
         var res = value * 100 / 800f;
-        return UnityBuiltins.parseInt(UnityEngine.Screen.width * res / 100);
+        return (int) (UnityEngine.Screen.width * res / 100);
     }
     public virtual IEnumerator Load()
     {
