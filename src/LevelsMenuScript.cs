@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 [Serializable]
@@ -92,8 +91,8 @@ public class LevelsMenuScript : MonoBehaviour
     public GUIStyle labels;
     public LevelsMenuScript()
     {
-        w = (float) UnityEngine.Screen.width;
-        h = (float) UnityEngine.Screen.height;
+        w = UnityEngine.Screen.width;
+        h = UnityEngine.Screen.height;
         Page = 1;
     }
     public virtual void Start()
@@ -152,26 +151,26 @@ public class LevelsMenuScript : MonoBehaviour
         labels.font = (Font) UnityEngine.Resources.Load("28 Days Later_0");
         // GetWidth(800f) and GetHeight(480) return the full screen size, so these three rects
         // cover the whole screen.
-        menuPos = new Rect(0f, 0f, (float) this.GetWidth(800f), (float) this.GetHeight(480));
-        levelFramePos = new Rect(0f, 0f, (float) this.GetWidth(800f), (float) this.GetHeight(480));
-        backgroundScreenPos1 = new Rect(0f, 0f, (float) this.GetWidth(800f), (float) this.GetHeight(480));
+        menuPos = new Rect(0f, 0f, this.GetWidth(800f), this.GetHeight(480));
+        levelFramePos = new Rect(0f, 0f, this.GetWidth(800f), this.GetHeight(480));
+        backgroundScreenPos1 = new Rect(0f, 0f, this.GetWidth(800f), this.GetHeight(480));
         // The orientation is set before w and h are read again, because the screen dimensions can
         // change with the rotation.
         UnityEngine.Screen.orientation = ScreenOrientation.LandscapeLeft;
-        w = (float) UnityEngine.Screen.width;
-        h = (float) UnityEngine.Screen.height;
+        w = UnityEngine.Screen.width;
+        h = UnityEngine.Screen.height;
         // These per-run values are reset every time this menu opens, before any level is chosen.
-        UnityEngine.PlayerPrefs.SetInt("RespawnCounter", (int) 0);
+        UnityEngine.PlayerPrefs.SetInt("RespawnCounter", 0);
         UnityEngine.PlayerPrefs.SetString("TriggerCounter", string.Empty);
         UnityEngine.PlayerPrefs.SetString("RewardedVideo", "false");
         UnityEngine.PlayerPrefs.Save();
         // Forces level 1 to unlocked every time the menu opens, so at least one level can always
         // be played.
-        UnityEngine.PlayerPrefs.SetInt("LockedLevel1", (int) 1);
+        UnityEngine.PlayerPrefs.SetInt("LockedLevel1", 1);
         UnityEngine.PlayerPrefs.Save();
         // Needs an AudioSource on this GameObject. The music plays only when MainMenuNew.IsSound
         // is true.
-        if(MainMenuNew.IsSound == true)
+        if(MainMenuNew.IsSound)
         {
             this.GetComponent<AudioSource>().Play();
         }
@@ -194,21 +193,21 @@ public class LevelsMenuScript : MonoBehaviour
         // columns and two rows with larger buttons.
         if(Page == 1)
         {
-            this.createLevelItem((int) 1, (float) this.GetWidth(40f), (float) this.GetHeight(260), (float) this.GetWidth(70f), (float) this.GetHeight(78), this.level1Texture);
-            this.createLevelItem((int) 2, (float) this.GetWidth(170f), (float) this.GetHeight(260), (float) this.GetWidth(70f), (float) this.GetHeight(78), this.level2Texture);
-            this.createLevelItem((int) 3, (float) this.GetWidth(280f), (float) this.GetHeight(260), (float) this.GetWidth(70f), (float) this.GetHeight(78), this.level3Texture);
-            this.createLevelItem((int) 4, (float) this.GetWidth(40f), (float) this.GetHeight(345), (float) this.GetWidth(70f), (float) this.GetHeight(78), this.level4Texture);
-            this.createLevelItem((int) 5, (float) this.GetWidth(170f), (float) this.GetHeight(345), (float) this.GetWidth(70f), (float) this.GetHeight(78), this.level5Texture);
-            this.createLevelItem((int) 6, (float) this.GetWidth(280f), (float) this.GetHeight(345), (float) this.GetWidth(70f), (float) this.GetHeight(78), this.level6Texture);
+            this.createLevelItem(1, this.GetWidth(40f), this.GetHeight(260), this.GetWidth(70f), this.GetHeight(78), this.level1Texture);
+            this.createLevelItem(2, this.GetWidth(170f), this.GetHeight(260), this.GetWidth(70f), this.GetHeight(78), this.level2Texture);
+            this.createLevelItem(3, this.GetWidth(280f), this.GetHeight(260), this.GetWidth(70f), this.GetHeight(78), this.level3Texture);
+            this.createLevelItem(4, this.GetWidth(40f), this.GetHeight(345), this.GetWidth(70f), this.GetHeight(78), this.level4Texture);
+            this.createLevelItem(5, this.GetWidth(170f), this.GetHeight(345), this.GetWidth(70f), this.GetHeight(78), this.level5Texture);
+            this.createLevelItem(6, this.GetWidth(280f), this.GetHeight(345), this.GetWidth(70f), this.GetHeight(78), this.level6Texture);
         }
         if(Page == 2)
         {
-            this.createLevelItem((int) 7, (float) this.GetWidth(130f), (float) this.GetHeight(130), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level7Texture);
-            this.createLevelItem((int) 8, (float) this.GetWidth(430f), (float) this.GetHeight(130), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level8Texture);
-            this.createLevelItem((int) 9, (float) this.GetWidth(130f), (float) this.GetHeight(300), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level9Texture);
-            this.createLevelItem((int) 10, (float) this.GetWidth(430f), (float) this.GetHeight(300), (float) this.GetWidth(220f), (float) this.GetHeight(120), this.level10Texture);
+            this.createLevelItem(7, this.GetWidth(130f), this.GetHeight(130), this.GetWidth(220f), this.GetHeight(120), this.level7Texture);
+            this.createLevelItem(8, this.GetWidth(430f), this.GetHeight(130), this.GetWidth(220f), this.GetHeight(120), this.level8Texture);
+            this.createLevelItem(9, this.GetWidth(130f), this.GetHeight(300), this.GetWidth(220f), this.GetHeight(120), this.level9Texture);
+            this.createLevelItem(10, this.GetWidth(430f), this.GetHeight(300), this.GetWidth(220f), this.GetHeight(120), this.level10Texture);
         }
-        if(GUI.Button(new Rect((float) this.GetWidth(10f), (float) this.GetHeight(225), (float) this.GetWidth(60f), (float) this.GetHeight(40)), string.Empty, backButtonStyle))
+        if(GUI.Button(new Rect(this.GetWidth(10f), this.GetHeight(225), this.GetWidth(60f), this.GetHeight(40)), string.Empty, backButtonStyle))
         {
             UnityEngine.Application.LoadLevel("main manu");
         }
@@ -221,10 +220,9 @@ public class LevelsMenuScript : MonoBehaviour
         // The saved score for this level. A missing key reads as 0, which shows no stars.
         var count = UnityEngine.PlayerPrefs.GetInt("level" + level);
         bool is_locked;
-        is_locked = default(bool);
         // A level counts as unlocked only when LockedLevelN is nonzero. A key that was never set
         // reads as 0, so the level is locked.
-        if(((int) UnityEngine.PlayerPrefs.GetInt("LockedLevel" + level)) == 0)
+        if(UnityEngine.PlayerPrefs.GetInt("LockedLevel" + level) == 0)
         {
             is_locked = true;
         }
@@ -233,12 +231,10 @@ public class LevelsMenuScript : MonoBehaviour
             is_locked = false;
         }
         Rect pos = new Rect(x, y, w, h);
-        var width = (int) pos.width;
-        var height = (int) pos.height;
         // GUI.Button sits first in the condition so it is called every frame and the button is
         // drawn even for locked levels. If the lock test came first, short-circuiting would hide
         // locked buttons.
-        if(GUI.Button(pos, string.Empty, lvltextur) == true && is_locked == false)
+        if(GUI.Button(pos, string.Empty, lvltextur) && !is_locked)
         {
             // Load runs up to its first yield right away, so the activity indicator starts before
             // the scene load below.
@@ -246,49 +242,48 @@ public class LevelsMenuScript : MonoBehaviour
             isLoadingLevel = true;
             // The chosen level is saved and flushed before the scene switch, so the game scene can
             // read it under the key "level".
-            UnityEngine.PlayerPrefs.SetInt("level", (int) level);
+            UnityEngine.PlayerPrefs.SetInt("level", level);
             UnityEngine.PlayerPrefs.Save();
-            UnityEngine.Application.LoadLevel((int) 1);
+            UnityEngine.Application.LoadLevel(1);
         }
-        //StarTexture
-        if(is_locked == false)
+        if(!is_locked)
         {
             // Star bands: 50 and above gives three, 30 to 49 gives two, 10 to 29 gives one, and
             // below 10 gives none. The bands do not overlap, so exactly one row of three stars is
             // drawn.
-            if(((int) count) >= 50)
+            if(count >= 50)
             {
                 // The stars are placed 50 design units below the top of the button, with 30-unit
                 // spacing across, so they sit on the button's lower part and clear the row below.
-                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
             }
-            if(((int) count) >= (int) 30 && ((int) count) < (int) 50)
+            if(count >= 30 && count < 50)
             {
-                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
             }
-            if(((int) count) >= (int) 10 && ((int) count) < (int) 30)
+            if(count >= 10 && count < 30)
             {
-                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarActiveTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
             }
-            if(((int) count) < (int) 10)
+            if(count < 10)
             {
-                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
-                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), (float) this.GetWidth(30f), (float) this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
+                GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
             }
         }
-        if(is_locked == true)
+        if(is_locked)
         {
             // Changes the shared buttonStyle, so every later use of that style this frame shows
             // the lock texture.
             buttonStyle.normal.background = (Texture2D) LevelLockedTexture;
-            if(GUI.Button(new Rect(x + this.GetWidth(50f), y + this.GetHeight(60), (float) this.GetWidth(25f), (float) this.GetHeight(30)), string.Empty, buttonStyle) == true)
+            if(GUI.Button(new Rect(x + this.GetWidth(50f), y + this.GetHeight(60), this.GetWidth(25f), this.GetHeight(30)), string.Empty, buttonStyle))
             {
             }
         }
@@ -298,9 +293,9 @@ public class LevelsMenuScript : MonoBehaviour
         asyncOperation = UnityEngine.Application.LoadLevelAsync(level);
         // Yields before reading progress, so the bar is updated once per frame while the load
         // runs. The bar needs a GameObject named ProgressBar whose material has a _Progress float.
-        while(((bool) !((bool) asyncOperation.isDone)))
+        while(!asyncOperation.isDone)
         {
-            yield return (object) null;
+            yield return null;
             GameObject progressBar = GameObject.Find("ProgressBar");
             Renderer renderer = progressBar.GetComponent<Renderer>();
             renderer.material.SetFloat("_Progress", asyncOperation.progress);
@@ -311,11 +306,11 @@ public class LevelsMenuScript : MonoBehaviour
         // Draw order sets what ends up on top: first the frame, then the background, then the
         // loading image, then the buttons.
         GUI.DrawTexture(levelFramePos, levelFrame);
-        GUI.DrawTexture(new Rect(0f, (float) this.GetHeight(220), (float) this.GetWidth(400f), (float) this.GetHeight(220)), backgroundScreen1);
+        GUI.DrawTexture(new Rect(0f, this.GetHeight(220), this.GetWidth(400f), this.GetHeight(220)), backgroundScreen1);
         GUI.skin = newSkin;
-        if((bool) isLoadingLevel)
+        if(isLoadingLevel)
         {
-            GUI.DrawTexture(new Rect((float) this.GetWidth(600f), (float) this.GetHeight(410), (float) this.GetWidth(150f), (float) this.GetHeight(33)), LoadingLevelTexture);
+            GUI.DrawTexture(new Rect(this.GetWidth(600f), this.GetHeight(410), this.GetWidth(150f), this.GetHeight(33)), LoadingLevelTexture);
         }
         this.MapMenu();
     }
@@ -325,7 +320,7 @@ public class LevelsMenuScript : MonoBehaviour
     /// </summary>
     public virtual int GetFontSize(float Ratio)
     {
-        return (int) (Mathf.Min((float) UnityEngine.Screen.width, (float) UnityEngine.Screen.height) / Ratio);
+        return (int) (Mathf.Min(UnityEngine.Screen.width, UnityEngine.Screen.height) / Ratio);
     }
     /// <summary>
     /// Converts a y or height from the 480-high design to pixels. value * 100 / 480 is integer
@@ -353,7 +348,7 @@ public class LevelsMenuScript : MonoBehaviour
         Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
         Handheld.StartActivityIndicator();
         // A zero-second wait still yields for one frame before the coroutine ends.
-        yield return (object) new WaitForSeconds(0f);
+        yield return new WaitForSeconds(0f);
     }
     public virtual void Main()
     {

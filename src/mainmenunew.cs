@@ -241,7 +241,7 @@ public class MainMenuNew : MonoBehaviour
 				PlayerPrefs.SetString("exit", "on");
 				PlayerPrefs.Save();
 			}
-			else if (!isExit)
+			else
 			{
 				PlayerPrefs.SetString("exit1", "off");
 				PlayerPrefs.Save();
