@@ -215,10 +215,10 @@ public class LevelsMenuScript : MonoBehaviour
     /// <summary>
     /// The w and h parameters hide the fields of the same names inside this method.
     /// </summary>
-    public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle lvltextur)
+    public virtual void createLevelItem(int level, float x, float y, float w, float h, GUIStyle levelStyle)
     {
         // The saved score for this level. A missing key reads as 0, which shows no stars.
-        var count = UnityEngine.PlayerPrefs.GetInt("level" + level);
+        var score = UnityEngine.PlayerPrefs.GetInt("level" + level);
         bool is_locked;
         // A level counts as unlocked only when LockedLevelN is nonzero. A key that was never set
         // reads as 0, so the level is locked.
@@ -234,7 +234,7 @@ public class LevelsMenuScript : MonoBehaviour
         // GUI.Button sits first in the condition so it is called every frame and the button is
         // drawn even for locked levels. If the lock test came first, short-circuiting would hide
         // locked buttons.
-        if(GUI.Button(pos, string.Empty, lvltextur) && !is_locked)
+        if(GUI.Button(pos, string.Empty, levelStyle) && !is_locked)
         {
             // Load runs up to its first yield right away, so the activity indicator starts before
             // the scene load below.
@@ -251,7 +251,7 @@ public class LevelsMenuScript : MonoBehaviour
             // Star bands: 50 and above gives three, 30 to 49 gives two, 10 to 29 gives one, and
             // below 10 gives none. The bands do not overlap, so exactly one row of three stars is
             // drawn.
-            if(count >= 50)
+            if(score >= 50)
             {
                 // The stars are placed 50 design units below the top of the button, with 30-unit
                 // spacing across, so they sit on the button's lower part and clear the row below.
@@ -259,19 +259,19 @@ public class LevelsMenuScript : MonoBehaviour
                 GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
                 GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
             }
-            if(count >= 30 && count < 50)
+            if(score >= 30 && score < 50)
             {
                 GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
                 GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
                 GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
             }
-            if(count >= 10 && count < 30)
+            if(score >= 10 && score < 30)
             {
                 GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarActiveTexture);
                 GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
                 GUI.DrawTexture(new Rect(x + this.GetWidth(63f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
             }
-            if(count < 10)
+            if(score < 10)
             {
                 GUI.DrawTexture(new Rect(x + this.GetWidth(3f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);
                 GUI.DrawTexture(new Rect(x + this.GetWidth(33f), y + this.GetHeight(50), this.GetWidth(30f), this.GetHeight(30)), this.StarTexture);

@@ -392,8 +392,8 @@ public class MainMenuNew : MonoBehaviour
 	/// </summary>
 	public virtual int GetWidth(float value)
 	{
-		float h = value * 100 / 800f;
-		return (int)(Screen.width * h / 100);
+		float w = value * 100 / 800f;
+		return (int)(Screen.width * w / 100);
 	}
 
 	/// <summary>
