@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine), which can't run here: only the members that the two menu
-// scripts call, with Unity's behaviour where a job depends on it. What the engine is asked to do on the
+// scripts call, with Unity's behaviour where the menus depend on it. What the engine is asked to do on the
 // device (music, URLs, the activity indicator, print) is written as a line instead.
 using System;
 using System.Collections;
